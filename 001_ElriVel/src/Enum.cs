@@ -9,6 +9,7 @@ namespace ElriVel
 		installed,
 		repairable,
 		broken,
+		notCompatible
 	}
 }
 

@@ -151,14 +151,14 @@ namespace PridaTec {
                 toolStripProgressBar1.Visible = true;
 
                 var filter = new Dictionary<Status, bool>();
-                filter.Add(Status.INSTALLED, fInstalledCheckBox.Checked);
-                filter.Add(Status.UNINSTALLED, funinstalledCheckBox.Checked);
-                filter.Add(Status.REPAIRABLE, frepairableCheckBox.Checked);
-                filter.Add(Status.BROKEN, fBrokenCheckBox.Checked);
+                filter.Add(Status.installed, fInstalledCheckBox.Checked);
+                filter.Add(Status.uninstalled, funinstalledCheckBox.Checked);
+                filter.Add(Status.repairable, frepairableCheckBox.Checked);
+                filter.Add(Status.broken, fBrokenCheckBox.Checked);
                 // NOT_COMPATIBLE has no checkbox, so it is always shown. Every status GetStatus
                 // can return needs a key here, or the lookup in buildNodes throws and becomes a
                 // ModException.
-                filter.Add(Status.NOT_COMPATIBLE, true);
+                filter.Add(Status.notCompatible, true);
 
                 modTreeView.Nodes.Clear();
                 // buildNodes only adds to these maps, and Dictionary.Add throws on an existing
@@ -208,12 +208,15 @@ namespace PridaTec {
             var list = ModHelper.Instance.getApplicationsList();
             if (list.Length > 0) {
                 applicationsComboBox.Enabled = true;
+                applicationsComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
                 applicationsComboBox.Font = new Font(applicationsComboBox.Font, FontStyle.Regular);
                 foreach (string path in list) {
                     applicationsComboBox.Items.Add(path);
                 }
             }
             else {
+                // A DropDownList shows no text that is not an item.
+                applicationsComboBox.DropDownStyle = ComboBoxStyle.DropDown;
                 applicationsComboBox.Text = "no application defined";
                 applicationsComboBox.Enabled = false;
                 applicationsComboBox.Font = new Font(applicationsComboBox.Font, FontStyle.Italic);
@@ -246,10 +249,10 @@ namespace PridaTec {
         }
 
         private void SetCurrentApplication(string folder) {
-            // FindString matches the first item that starts with folder, so it can also match a
-            // longer path sharing that prefix. Setting SelectedIndex raises SelectedIndexChanged,
-            // which builds curGame and refreshes the tree before the assignment below.
-            int idx = applicationsComboBox.FindString(folder);
+            // FindStringExact matches the whole path only. Setting SelectedIndex raises
+            // SelectedIndexChanged, which builds curGame and refreshes the tree before the
+            // assignment below.
+            int idx = applicationsComboBox.FindStringExact(folder);
             if (idx == -1) {
                 if (applicationsComboBox.Items.Count > 0) {
                     applicationsComboBox.SelectedIndex = 0;
@@ -293,7 +296,7 @@ namespace PridaTec {
                         if (!mods.ContainsKey(tmpHashkey)) {
                             mods.Add(tmpHashkey, newmod);
 
-                            if (newmod.GetStatus() == Status.INSTALLED) {
+                            if (newmod.GetStatus() == Status.installed) {
                                 foreach (KeyValuePair<string, string> x in newmod.GetComponentSha1()) {
                                     var tmp = new string[2];
                                     tmp[0] = newmod.GetSHA1();
@@ -378,6 +381,10 @@ namespace PridaTec {
             Process.Start("http://modmanager-docs.example/index.php?tool=pridatec");
         }
 
+        private void UrlLinkLabelLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            Process.Start(e.Link.LinkData.ToString());
+        }
+
         private void FInstalledCheckBoxCheckedChanged(object sender, EventArgs e) {
             RefreshModTree();
         }
@@ -448,7 +455,7 @@ namespace PridaTec {
                 if (curMod.Info.UpdateUrl != null && curMod.Info.UpdateUrl.Length > 5 &&
                     curMod.Info.UpdateUrl.StartsWith("http")) {
                     urlLinkLabel.Enabled = true;
-                    var l = new LinkLabel.Link();
+                    var l = new LinkLabel.Link(0, urlLinkLabel.Text.Length);
                     l.LinkData = curMod.Info.UpdateUrl;
                     urlLinkLabel.Links.Add(l);
                 }
@@ -460,21 +467,21 @@ namespace PridaTec {
             installButton.Enabled = true;
 
             switch (curMod.GetStatus()) {
-                case Status.UNINSTALLED:
+                case Status.uninstalled:
                     uninstallButton.Enabled = false;
                     installButton.Enabled = true;
                     break;
-                case Status.INSTALLED:
+                case Status.installed:
                     uninstallButton.Enabled = true;
                     installButton.Enabled = false;
                     break;
                 // REPAIRABLE and BROKEN allow both actions, so the mod can be reinstalled or
                 // removed.
-                case Status.REPAIRABLE:
+                case Status.repairable:
                     uninstallButton.Enabled = true;
                     installButton.Enabled = true;
                     break;
-                case Status.BROKEN:
+                case Status.broken:
                     uninstallButton.Enabled = true;
                     installButton.Enabled = true;
                     break;
@@ -500,6 +507,7 @@ namespace PridaTec {
             authorLabel.Text = "unknown";
             appLabel.Text = "unknown";
             urlLinkLabel.Enabled = false;
+            urlLinkLabel.Links.Clear();
             ComponentDataGridView.Rows.Clear();
 
             changeLogRichTextBox.Text = "";
@@ -565,7 +573,7 @@ namespace PridaTec {
 
         private void checkUpdates() {
             using (var wc = new WebClient()) {
-                string rawData = wc.DownloadString("http://ip.jsontest.com/");
+                string rawData = wc.DownloadString(Config.Instance.GetUpdatesUrl());
                 ApplicationVersion avail = JSONHelper.Instance.parseVersion(rawData);
 
                 // Compared with Application.ProductVersion; the popup opens only when the
@@ -870,6 +878,7 @@ namespace PridaTec {
             resources.ApplyResources(urlLinkLabel, "urlLinkLabel");
             urlLinkLabel.Name = "urlLinkLabel";
             urlLinkLabel.TabStop = true;
+            urlLinkLabel.LinkClicked += UrlLinkLabelLinkClicked;
             // 
             // label5
             // 

@@ -20,14 +20,17 @@ namespace ElriVel.model
 		}
 		
 		/// <summary>
-		/// True only when the two version strings are equal; there is no ordering comparison.
+		/// True when this version is higher than iVersion; a missing or unreadable version is not
+		/// newer.
 		/// </summary>
 		public bool isNewer(string iVersion)
 		{
 			bool result = false;
-			if (this.Version == iVersion)
+			System.Version available;
+			System.Version given;
+			if (System.Version.TryParse(this.Version, out available) && System.Version.TryParse(iVersion, out given))
 			{
-				result = true;
+				result = available > given;
 			}
 			return result;
 		}

@@ -119,7 +119,7 @@ namespace ElriVel.model
 			}
 		}
 		/// <summary>
-		/// Every file becomes a component. A folder with no files and no subfolders becomes a
+		/// Every file becomes a component, except a .pridaTec file, which is skipped. A folder with no files and no subfolders becomes a
 		/// directory component so it is created too. Anything under .metadata is skipped.
 		/// </summary>
 		private void GetComponents(string directory)
@@ -129,7 +129,11 @@ namespace ElriVel.model
 			foreach (string file in Directory.GetFiles(directory))
 			{
 				hasFile = true;
-				components.Add(factory.BuildFileComponent(file, Path.Combine(extractedDir, Path.GetFileNameWithoutExtension(archiveFile))));
+				Component comp = factory.BuildFileComponent(file, Path.Combine(extractedDir, Path.GetFileNameWithoutExtension(archiveFile)));
+				if (comp != null)
+				{
+					components.Add(comp);
+				}
 			}
 			foreach (string iDirectory in Directory.GetDirectories(directory))
 			{

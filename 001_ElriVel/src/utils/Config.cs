@@ -15,6 +15,7 @@ namespace ElriVel.utils
 		private static string KEY_INSTALL_DIR	= "installDir";
 		private static string KEY_DATA_DIR		= "dataDir";
 		private static string KEY_UPDATES_CHECK = "updatesCheck";
+		private static string KEY_UPDATES_URL	= "updatesUrl";
 		
 		private static string DEFAULT_INSTALL_DIR = 
 				Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "PridaTec");	
@@ -23,6 +24,7 @@ namespace ElriVel.utils
 				Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Saved Games\\PridaTec");		
 						
 		private static bool DEFAULT_UPDATES_CHECK = true;
+		private static string DEFAULT_UPDATES_URL = "http://ip.jsontest.com/";
 		private		Microsoft.Win32.RegistryKey confKey;
 		
 		public Microsoft.Win32.RegistryKey ConfKey {
@@ -63,6 +65,13 @@ namespace ElriVel.utils
 		
 		public void SetUpdatesEnabled(bool value) {
 			confKey.SetValue(Config.KEY_UPDATES_CHECK, value);
+		}
+		
+		public string GetUpdatesUrl() {
+			if(((IList)confKey.GetValueNames()).Contains(Config.KEY_UPDATES_URL)) {
+				return (string) confKey.GetValue(Config.KEY_UPDATES_URL);
+			}	
+			return DEFAULT_UPDATES_URL;
 		}
 		
 		// install directory management

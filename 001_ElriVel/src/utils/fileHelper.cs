@@ -102,6 +102,14 @@ namespace ElriVel.utils
 			}
 		}
 		
+		// zip the content of the source folder, subfolders and empty folders included
+		//
+		public void Compress(string source, string target) {
+			FastZip zip = new FastZip();
+			zip.CreateEmptyDirectories = true;
+			zip.CreateZip(target, source, true, null);
+		}
+		
 		// resolve an archive entry name below the target folder
 		//
 		private static string GetPathInside(string baseDir, string entryName) {
