@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Microsoft.Win32;
 using NUnit.Framework;
 using ElriVel.model;
@@ -14,45 +16,43 @@ namespace ElriVel.test
 		[Test]
 		public void TestDefaultValues()
 		{
-			// Deletes the user's registry settings so defaults are read; this test and
-			// TestRegValues depend on their run order.
-			if (Registry.CurrentUser.OpenSubKey("Software\\PridaTec") != null)
+			// Deletes the settings so defaults are read; the fixture puts the user's settings back.
+			foreach (string name in conf.ConfKey.GetValueNames())
 			{
-				Registry.CurrentUser.DeleteSubKeyTree("Software\\PridaTec");
+				conf.ConfKey.DeleteValue(name);
 			}
-			// Expected defaults are tied to one machine and user profile.
-			Assert.AreEqual(@"C:\Program Files (x86)\MyMOD", conf.GetInstallDir());
-			Assert.AreEqual(@"C:\Users\qualalio\Saved Games\MyMOD", conf.GetDataDir());
+			Assert.AreEqual(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "PridaTec"), conf.GetInstallDir());
+			Assert.AreEqual(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Saved Games\\PridaTec"), conf.GetDataDir());
 			Assert.IsTrue(conf.AreUpdatesEnabled());
+			Assert.AreEqual("http://ip.jsontest.com/", conf.GetUpdatesUrl());
 		}
 		
 		[Test]
 		public void TestRegValues()
 		{
-			RegistryKey rkey = Registry.CurrentUser.CreateSubKey(@"Software\PridaTec\config");
+			RegistryKey rkey = Registry.CurrentUser.CreateSubKey(@"Software\alnovia\PridaTec\config");
 			rkey.SetValue("installDir", @"C:\Program Files (x86)\KEY\MyMOD");
 			rkey.SetValue("dataDir", @"C:\Users\brivera\Saved Games\KEY\MyMOD");
 			rkey.SetValue("updatesCheck", false);
+			rkey.SetValue("updatesUrl", "http://localhost:8097/");
 			Assert.AreEqual(@"C:\Program Files (x86)\KEY\MyMOD", conf.GetInstallDir());
 			Assert.AreEqual(@"C:\Users\brivera\Saved Games\KEY\MyMOD", conf.GetDataDir());
 			Assert.IsFalse(conf.AreUpdatesEnabled());
+			Assert.AreEqual("http://localhost:8097/", conf.GetUpdatesUrl());
 		}
 
-		[TestFixtureSetUp]
+		[OneTimeSetUp]
 		public void Init()
 		{
 			// Config is a singleton, so any caching in it is shared across tests.
 			conf = ElriVel.utils.Config.Instance;
+			TestSupport.SaveSettings();
 		}
 		
-		[TestFixtureTearDown]
+		[OneTimeTearDown]
 		public void Dispose()
 		{
-//			Clean registre for next tests
-			if (Registry.CurrentUser.OpenSubKey("Software\\PridaTec") != null)
-			{
-				Registry.CurrentUser.DeleteSubKeyTree("Software\\PridaTec");
-			}
+			TestSupport.RestoreSettings();
 		}
 		
 	

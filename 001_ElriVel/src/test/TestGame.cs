@@ -13,8 +13,8 @@ namespace ElriVel.test
 	{
 		private ApplicationTarget game;
 		/// <summary>
-		/// The path length gives a known length: 96 characters including the final separator, plus
-		/// "game1" for 101.
+		/// The path length gives a known length: 93 characters including the final separator, plus
+		/// "game1" for 98. Truncation works on the string alone, so the path need not exist.
 		/// </summary>
 		private string tmpDir = @"C:\tmp4test\01234567890123456789012345678901234567890123456789012345678901324567890123456789\";
 		
@@ -22,6 +22,7 @@ namespace ElriVel.test
 		public void TestToString()
 		{
 			Console.WriteLine(game);
+			Assert.AreEqual("Game: " + tmpDir + "game1", game.ToString());
 		}
 		
 		[Test]
@@ -29,12 +30,11 @@ namespace ElriVel.test
 		{
 			game.GetTruncatedInstallDir(30);
 			Console.WriteLine("Truncated to 30 direcory: '" + game.GetTruncatedInstallDir(30) + "'");
-			// With max 30 the tail starts at 101-30+6=77, leaving "324567890123456789\game1" after
+			// With max 30 the tail starts at 98-30+6=74, leaving "324567890123456789\game1" after
 			// "C:\...".
 			Assert.AreEqual(@"C:\...324567890123456789\game1", game.GetTruncatedInstallDir(30));
 			Assert.AreEqual(30, game.GetTruncatedInstallDir(30).Length);
-			// 98 is still shorter than 101, so even this keeps "C:\..." and drops three
-			// characters.
+			// 98 is the whole length, so nothing is cut.
 			Assert.AreEqual(@"C:\tmp4test\01234567890123456789012345678901234567890123456789012345678901324567890123456789\game1", game.GetTruncatedInstallDir(98));
 			Assert.AreEqual(98, game.GetTruncatedInstallDir(98).Length);
 			Assert.AreEqual(@"C:\...test\01234567890123456789012345678901234567890123456789012345678901324567890123456789\game1", game.GetTruncatedInstallDir(97));
@@ -48,22 +48,10 @@ namespace ElriVel.test
 		}
 
 		
-		[TestFixtureSetUp]
+		[OneTimeSetUp]
 		public void Init()
 		{
-			if (Directory.Exists(tmpDir))
-			{
-				Directory.Delete(tmpDir, true);
-			}
-			Directory.CreateDirectory(tmpDir);
-			Directory.CreateDirectory(Path.Combine(tmpDir, "game1"));
-			game = new ApplicationTarget(Path.Combine(tmpDir, "game1"));
-		}
-		
-		[TestFixtureTearDown]
-		public void Dispose()
-		{
-			Directory.Delete(tmpDir, true);
+			game = new ApplicationTarget(tmpDir + "game1");
 		}
 	}
 }

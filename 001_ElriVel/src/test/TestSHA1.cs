@@ -12,43 +12,38 @@ namespace ElriVel.test
 	{
 		// variables de test
 		//
-		private string tmpDir = "C:\\tmp4test";
+		private string tmpDir = Path.Combine(Path.GetTempPath(), "tmp4test");
 		private Mod mod = null;
 		private ApplicationTarget game = null;
 				
 		[Test()]
 		public void TestSHA1Hash()
 		{
-			// Prints hashes only and asserts nothing, so this test passes whenever every listed
-			// file exists and can be read.
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\SharpDevelop Projects\\ElriVel\\ElriVel\\ElriVel\\test\\archive1.zip"));
-			
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\confluence_migration_action_plan.docx"));
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\G8te_36x36_logo.xcf"));
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\global picture.png"));
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\temp\\stats_on_ctp_tools.sql"));
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\stats_on_ctp_tools.sql"));
-			
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\testLua.lua"));
+			// A file's hash is 40 uppercase hex digits of its content.
+			File.WriteAllText(Path.Combine(tmpDir, "testLua.lua"), "abc");
+			Assert.AreEqual("A9993E364706816ABA3E25717850C26C9CD0D89D", SHA1Helper.getFileSHA1(Path.Combine(tmpDir, "testLua.lua")));
+			// The archive's hash keys the mod.
+			Assert.AreEqual(SHA1Helper.getFileSHA1(Path.Combine(tmpDir, "archive1.zip")), mod.GetSHA1());
+			// A string is hashed as its UTF-16 code units, as the registry keys were made.
+			Assert.AreEqual("9F04F41A848514162050E3D68C1A7ABB441DC2B5", SHA1Helper.getStringSHA1("abc"));
 			// The file is rewritten between the two hash calls to show the digest follows the
 			// content; the second value differs on each run because it holds the current time.
-			TextWriter tw3 = new StreamWriter("D:\\Userfiles\\qualalio\\Documents\\testLua.lua");
+			TextWriter tw3 = new StreamWriter(Path.Combine(tmpDir, "testLua.lua"));
 			tw3.WriteLine(DateTime.Now);
 			tw3.Close();
 			
-			Console.WriteLine(SHA1Helper.getFileSHA1("D:\\Userfiles\\qualalio\\Documents\\testLua.lua"));
+			Assert.AreNotEqual("A9993E364706816ABA3E25717850C26C9CD0D89D", SHA1Helper.getFileSHA1(Path.Combine(tmpDir, "testLua.lua")));
 		}
 		
 		// test initialization
 		//
-		[TestFixtureSetUp]
+		[OneTimeSetUp]
 		public void Init()
 		{
 			// cleanup
 			//
 			if(Directory.Exists(tmpDir)) {
-				// Recursive delete so each fixture run starts from an empty folder; File.Copy
-				// below throws if the archive is already there.
+				// Recursive delete so each fixture run starts from an empty folder.
 				Directory.Delete(tmpDir, true);
 			}
 			
@@ -60,18 +55,19 @@ namespace ElriVel.test
 			//
 			this.game = new ApplicationTarget(Path.Combine(tmpDir, "game1"));			
 			
-			// copy initial test files
+			// make initial test files
 			//
-			File.Copy("D:\\Userfiles\\qualalio\\Documents\\SharpDevelop Projects\\ElriVel\\ElriVel\\ElriVel\\test\\archive1.zip", Path.Combine(tmpDir, "archive1.zip"));
+			TestSupport.MakeArchive(Path.Combine(tmpDir, "archive1.zip"), "file.txt=content");
 						
 			// create objects				
 			//
 			this.mod = new Mod(Path.Combine(tmpDir, "archive1.zip"), this.game);
 		}
 		
-		[TestFixtureTearDown]
+		[OneTimeTearDown]
 		public void Dispose()
 		{
+			Directory.Delete(tmpDir, true);
 		}
 	}
 }
