@@ -52,6 +52,27 @@ namespace PridaTec.test {
             Application.DoEvents();
         }
 
+        /// <summary>
+        ///     Clicks a menu item that opens a modal dialog of type T, and runs handle on the dialog once it is open.
+        /// </summary>
+        private static void WithDialog<T>(ToolStripItem menuItem, System.Action<T> handle) where T : Form {
+            var timer = new System.Windows.Forms.Timer();
+            timer.Tick += (sender, e) => {
+                T dialog = Application.OpenForms.OfType<T>().SingleOrDefault();
+                if (dialog != null) {
+                    timer.Stop();
+                    handle(dialog);
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            menuItem.PerformClick();
+        }
+
+        private static ToolStripItem MenuItem(MainForm form, string menu, string item) {
+            return ((ToolStripMenuItem)form.MainMenuStrip.Items[menu]).DropDownItems[item];
+        }
+
         [Test]
         public void TestModTreeListsArchives() {
             TestSupport.MakeArchive(Path.Combine(dataDir, "zips", "alpha.zip"), "data.txt=alpha");
@@ -88,25 +109,14 @@ namespace PridaTec.test {
             collisions.Close();
 
             // Tools > Mods ownership lists alpha's files under alpha and beta's under beta.
-            List<string> owned = null;
-            var timer = new System.Windows.Forms.Timer();
-            timer.Tick += (sender, e) => {
-                OwnershipForm ownership = Application.OpenForms.OfType<OwnershipForm>().SingleOrDefault();
-                if (ownership != null) {
-                    timer.Stop();
-                    TreeView tree = Find<TreeView>(ownership, "ownershipTreeView");
-                    owned = new List<string>();
-                    foreach (TreeNode root in tree.Nodes) {
-                        foreach (TreeNode mod in root.Nodes) {
-                            owned.AddRange(mod.Nodes.Cast<TreeNode>().Select(file => root.Text + ": " + mod.Text + ": " + file.Text));
-                        }
+            var owned = new List<string>();
+            WithDialog<OwnershipForm>(MenuItem(form, "toolsToolStripMenuItem", "modsOwnershipToolStripMenuItem"), ownership => {
+                foreach (TreeNode root in Find<TreeView>(ownership, "ownershipTreeView").Nodes) {
+                    foreach (TreeNode mod in root.Nodes) {
+                        owned.AddRange(mod.Nodes.Cast<TreeNode>().Select(file => root.Text + ": " + mod.Text + ": " + file.Text));
                     }
-                    ownership.Close();
                 }
-            };
-            timer.Start();
-            var tools = (ToolStripMenuItem)form.MainMenuStrip.Items["toolsToolStripMenuItem"];
-            tools.DropDownItems["modsOwnershipToolStripMenuItem"].PerformClick();
+            });
             CollectionAssert.AreEquivalent(new[] {
                 "Installed: " + alpha + ": " + Path.Combine(gameDir, "data.txt"),
                 "Installed: " + alpha + ": " + Path.Combine(gameDir, "alpha.txt"),
@@ -121,16 +131,22 @@ namespace PridaTec.test {
 
         [Test]
         public void TestDeleteApplication() {
+            TestSupport.MakeArchive(Path.Combine(dataDir, "alpha.zip"), "data.txt=alpha");
             string otherDir = Directory.CreateDirectory(Path.Combine(tmpDir, "game2")).FullName;
             ModHelper.Instance.AddApplication(otherDir);
-            var form = new DeleteApplicationForm();
-            form.Show();
-            var list = Find<ListBox>(form, "applicationsListBox");
-            list.SelectedItem = list.Items.Cast<ApplicationItem>().Single(item => item.Name == otherDir);
-            Find<Button>(form, "deleteButton").PerformClick();
-            CollectionAssert.DoesNotContain(ModHelper.Instance.getApplicationsList(), otherDir);
-            CollectionAssert.Contains(ModHelper.Instance.getApplicationsList(), gameDir);
-            CollectionAssert.DoesNotContain(list.Items.Cast<ApplicationItem>().Select(item => item.Name), otherDir);
+            MainForm form = OpenMainForm();
+            // Deleting the current folder leaves the other one, and MainForm goes on without a current folder.
+            WithDialog<DeleteApplicationForm>(MenuItem(form, "mainToolStripMenuItem", "deletePatchedFolderToolStripMenuItem"), dialog => {
+                var list = Find<ListBox>(dialog, "applicationsListBox");
+                list.SelectedItem = list.Items.Cast<ApplicationItem>().Single(item => item.Name == gameDir);
+                Find<Button>(dialog, "deleteButton").PerformClick();
+                CollectionAssert.DoesNotContain(list.Items.Cast<ApplicationItem>().Select(item => item.Name), gameDir);
+            });
+            Assert.IsFalse(form.IsDisposed);
+            var combo = (ToolStripComboBox)form.MainMenuStrip.Items["applicationsComboBox"];
+            CollectionAssert.DoesNotContain(combo.Items, gameDir);
+            CollectionAssert.Contains(combo.Items, otherDir);
+            ModHelper.Instance.DeleteApplication(SHA1Helper.getStringSHA1(otherDir));
             form.Dispose();
         }
 
@@ -191,7 +207,9 @@ namespace PridaTec.test {
 
         [TearDown]
         public void Dispose() {
-            ModHelper.Instance.DeleteApplication(SHA1Helper.getStringSHA1(gameDir));
+            if (ModHelper.Instance.getApplicationsList().Contains(gameDir)) {
+                ModHelper.Instance.DeleteApplication(SHA1Helper.getStringSHA1(gameDir));
+            }
             TestSupport.RestoreSettings();
             Directory.Delete(tmpDir, true);
         }

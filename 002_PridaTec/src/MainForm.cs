@@ -239,6 +239,10 @@ namespace PridaTec {
 
         private void DeletePatchedFolderToolStripMenuItemClick(object sender, EventArgs e) {
             new DeleteApplicationForm().ShowDialog(this);
+            // A deleted current application has no registry key left to compute statuses against.
+            if (curGame != null && Array.IndexOf(ModHelper.Instance.getApplicationsList(), curGame.InstallDir) == -1) {
+                curGame = null;
+            }
             // The list is reloaded after the dialog closes, so removed applications drop out of
             // the combo.
             InitializeApplicationsList();
