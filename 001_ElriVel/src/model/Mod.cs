@@ -119,8 +119,9 @@ namespace ElriVel.model
 			}
 		}
 		/// <summary>
-		/// Every file becomes a component, except a .pridaTec file, which is skipped. A folder with no files and no subfolders becomes a
-		/// directory component so it is created too. Anything under .metadata is skipped.
+		/// Every file becomes a component, except a .pridaTec file, which gets none. A folder with no
+		/// files and no subfolders becomes a directory component so it is created too. Anything under
+		/// .metadata is skipped.
 		/// </summary>
 		private void GetComponents(string directory)
 		{
