@@ -39,10 +39,14 @@ namespace ElriVel
 				}
 				if (File.Exists(backupFile))
 				{
-					// An older backup is overwritten by the file now in place.
-					File.Delete(backupFile);
+					// A backup left by an earlier install holds the original, so it is kept and
+					// the file now in place is dropped.
+					File.Delete(destFile);
 				}
-				File.Move(destFile, backupFile);
+				else
+				{
+					File.Move(destFile, backupFile);
+				}
 			}
 			else
 			{

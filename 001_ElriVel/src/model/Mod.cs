@@ -193,6 +193,8 @@ namespace ElriVel.model
 			// Enums are written as names such as "replace", which GetOperations reads back.
 			string res = JsonConvert.SerializeObject(log, typeof(List<Operation>), settings);
 			File.WriteAllText(ModHelper.Instance.GetLogFile(applicationTarget.GetSHA1(), GetSHA1()), res);
+			// The new log is read again by the next GetOperations.
+			operations = null;
 			curStatus = Status.installed;
 			ModHelper.Instance.AddModToApplication(applicationTarget.GetSHA1(), this.sha1);
 		}
@@ -290,8 +292,7 @@ namespace ElriVel.model
 		
 		public void GetOperations()
 		{
-			// Loaded only once; a later Install does not refresh a dictionary that is already
-			// loaded.
+			// Loaded once after each Install, which drops the dictionary.
 			if (operations == null && logFile != null && File.Exists(logFile))
 			{
 				operations = new Dictionary<string, Operation>();

@@ -44,8 +44,9 @@ namespace ElriVel.model
 			{
 				if (Directory.Exists(destDir))
 				{
-					// Deletes operation.Misc, which may be an ancestor of destDir.
-					Directory.Delete(operation.Misc, true);
+					// Deletes operation.Misc, which may be an ancestor of destDir, or destDir itself
+					// when Misc is empty.
+					Directory.Delete(operation.Misc.Length > 0 ? operation.Misc : destDir, true);
 				}				
 			}
 		}

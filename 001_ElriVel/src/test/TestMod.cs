@@ -72,9 +72,12 @@ namespace ElriVel.test
 			File.WriteAllText(Game("data.txt"), "original");
 			Assert.AreEqual(Status.repairable, Load(archive).GetStatus());
 			File.WriteAllText(Game("data.txt"), "mod data");
+			// Installing again over the mod's own file keeps the original in the backup.
+			Load(archive).Install();
 			Mod mod = Load(archive);
 			mod.GetComponentDetails();
 			mod.Uninstall();
+			Assert.AreEqual("original", File.ReadAllText(Game("data.txt")));
 		}
 		
 		[Test]

@@ -61,14 +61,16 @@ namespace ElriVel.utils
 			// value and reopens the existing subkey, so nothing is duplicated.
 			appKey.SetValue(ElriVel.utils.SHA1Helper.getStringSHA1(path), path);
 			// creation d'une sous cl√©
-			appKey.CreateSubKey(ElriVel.utils.SHA1Helper.getStringSHA1(path));		
+			appKey.CreateSubKey(ElriVel.utils.SHA1Helper.getStringSHA1(path)).Close();		
 		}
 	}
 	
 	public void DeleteApplication(string sha1) {		
 		// DeleteValue throws ArgumentException when sha1 is not registered.
 		appKey.DeleteValue(sha1);
-		if(appKey.OpenSubKey(sha1) != null) {
+		RegistryKey currentAppKey = appKey.OpenSubKey(sha1);
+		if(currentAppKey != null) {
+			currentAppKey.Close();
 			appKey.DeleteSubKey(sha1);		
 		}
 	}
@@ -81,19 +83,22 @@ namespace ElriVel.utils
 		// application must be added first.
 		RegistryKey currentAppKey = appKey.OpenSubKey(appSha1, true);
 		currentAppKey.SetValue(modSha1, true);
+		currentAppKey.Close();
 	}
 	
 	public void DeleteModToApplication(string appSha1, string modSha1) {
 		RegistryKey currentAppKey = appKey.OpenSubKey(appSha1, true);
 		// Throws when the mod was never recorded for this application.
 		currentAppKey.DeleteValue(modSha1);
+		currentAppKey.Close();
 	}
 	
 	public bool IsModInstalledToApplication(string appSha1, string modSha1) {
 		// Opened from the full path rather than through appKey; an unknown appSha1 gives null here
 		// too.
-		RegistryKey appKeys = Registry.CurrentUser.OpenSubKey(ModHelper.REGKEY_APP_ROOT  + "\\" + appSha1, true);
-		return ((IList<string>)appKeys.GetValueNames()).Contains(modSha1);
+		using (RegistryKey appKeys = Registry.CurrentUser.OpenSubKey(ModHelper.REGKEY_APP_ROOT  + "\\" + appSha1, true)) {
+			return ((IList<string>)appKeys.GetValueNames()).Contains(modSha1);
+		}
 	}
 	
 
