@@ -77,6 +77,9 @@ namespace PridaTec.test {
         public void TestModTreeListsArchives() {
             TestSupport.MakeArchive(Path.Combine(dataDir, "zips", "alpha.zip"), "data.txt=alpha");
             TestSupport.MakeArchive(Path.Combine(dataDir, "dmzs", "beta.dmz"), "beta.txt=beta");
+            // An update server that can't be reached doesn't stop the start.
+            Config.Instance.SetUpdatesEnabled(true);
+            Config.Instance.ConfKey.SetValue("updatesUrl", "http://127.0.0.1:1/");
             MainForm form = OpenMainForm();
             var tree = Find<TreeView>(form, "modTreeView");
             Assert.AreEqual("zips", FindNode(tree.Nodes, "alpha").Parent.Text);
@@ -135,7 +138,7 @@ namespace PridaTec.test {
             string otherDir = Directory.CreateDirectory(Path.Combine(tmpDir, "game2")).FullName;
             ModHelper.Instance.AddApplication(otherDir);
             MainForm form = OpenMainForm();
-            // Deleting the current folder leaves the other one, and MainForm goes on without a current folder.
+            // Deleting the current folder leaves the other one.
             WithDialog<DeleteApplicationForm>(MenuItem(form, "mainToolStripMenuItem", "deletePatchedFolderToolStripMenuItem"), dialog => {
                 var list = Find<ListBox>(dialog, "applicationsListBox");
                 list.SelectedItem = list.Items.Cast<ApplicationItem>().Single(item => item.Name == gameDir);
@@ -146,6 +149,11 @@ namespace PridaTec.test {
             var combo = (ToolStripComboBox)form.MainMenuStrip.Items["applicationsComboBox"];
             CollectionAssert.DoesNotContain(combo.Items, gameDir);
             CollectionAssert.Contains(combo.Items, otherDir);
+            // The first folder left takes the deleted one's place, and the tree stays with it after a refresh.
+            Assert.AreEqual(combo.Items[0], combo.SelectedItem);
+            Find<CheckBox>(form, "fBrokenCheckBox").Checked = false;
+            Assert.IsTrue(Find<TreeView>(form, "modTreeView").Enabled);
+            Assert.IsNotNull(FindNode(Find<TreeView>(form, "modTreeView").Nodes, "alpha"));
             ModHelper.Instance.DeleteApplication(SHA1Helper.getStringSHA1(otherDir));
             form.Dispose();
         }

@@ -104,8 +104,12 @@ namespace PridaTec {
 
             if (Config.Instance.AreUpdatesEnabled()) {
                 // The check runs before the form is shown, and DownloadString blocks until the
-                // response arrives.
-                checkUpdates();
+                // response arrives. An update server that can't be reached doesn't stop the start.
+                try {
+                    checkUpdates();
+                }
+                catch (WebException) {
+                }
             }
         }
 
@@ -118,6 +122,7 @@ namespace PridaTec {
                     // InitializeComponent.
                     ComponentDataGridView.Rows.Add(new object[] {x.Value[0], x.Value[1], x.Key});
                 }
+                ComponentDataGridView.CellFormatting -= FormatComponentRow;
                 ComponentDataGridView.CellFormatting += FormatComponentRow;
             }
         }
@@ -239,9 +244,14 @@ namespace PridaTec {
 
         private void DeletePatchedFolderToolStripMenuItemClick(object sender, EventArgs e) {
             new DeleteApplicationForm().ShowDialog(this);
-            // A deleted current application has no registry key left to compute statuses against.
+            // A deleted current application has no registry key left to compute statuses against, so
+            // the list is reloaded without it and the first folder left takes its place.
             if (curGame != null && Array.IndexOf(ModHelper.Instance.getApplicationsList(), curGame.InstallDir) == -1) {
+                string deleted = curGame.InstallDir;
                 curGame = null;
+                InitializeApplicationsList();
+                SetCurrentApplication(deleted);
+                return;
             }
             // The list is reloaded after the dialog closes, so removed applications drop out of
             // the combo.
@@ -254,15 +264,16 @@ namespace PridaTec {
 
         private void SetCurrentApplication(string folder) {
             // FindStringExact matches the whole path only. Setting SelectedIndex raises
-            // SelectedIndexChanged, which builds curGame and refreshes the tree before the
-            // assignment below.
+            // SelectedIndexChanged, which builds curGame and refreshes the tree; a folder not in
+            // the list gives way to the first one.
             int idx = applicationsComboBox.FindStringExact(folder);
             if (idx == -1) {
                 if (applicationsComboBox.Items.Count > 0) {
                     applicationsComboBox.SelectedIndex = 0;
                 }
-
-                curGame = null;
+                else {
+                    curGame = null;
+                }
             }
             else {
                 applicationsComboBox.SelectedIndex = idx;
@@ -589,7 +600,13 @@ namespace PridaTec {
         }
 
         private void CheckUpdatesToolStripMenuItemClick(object sender, EventArgs e) {
-            checkUpdates();
+            try {
+                checkUpdates();
+            }
+            catch (WebException ex) {
+                MessageBox.Show("The update server could not be reached: " + ex.Message, "Warning",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         protected override void Dispose(bool disposing) {
