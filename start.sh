@@ -14,4 +14,4 @@ mono "$top/stubs/UpdateServer/bin/Debug/net48/UpdateServer.exe" "${1:-1.0.0}" &
 stub=$!
 trap 'kill $stub' EXIT
 until (exec 3<>/dev/tcp/127.0.0.1/8097) 2>/dev/null; do sleep 0.2; done
-mono "$top/002_PridaTec/bin/Debug/net48/PridaTec.exe"
+mono "$top/PridaTec/bin/Debug/net48/PridaTec.exe"
