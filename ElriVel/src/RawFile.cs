@@ -17,7 +17,7 @@ namespace ElriVel
 		
 		public override Operation Deploy()
 		{
-			Operation comp = null;
+			Operation res = null;
 			Console.WriteLine("Deploy component '" + origFile + "' to destination '" + destFile + "'");
 			
 			// First check the backupDir exist
@@ -30,7 +30,7 @@ namespace ElriVel
 			{
 				// The first new folder is computed before any folder is created below, otherwise
 				// nothing would count as new.
-				comp = new Operation(OperationType.replace, destFile, FileHelper.Instance.GetFirstNewFolder(Path.GetDirectoryName(destFile)), SHA1Helper.getStringSHA1(destFile));
+				res = new Operation(OperationType.replace, destFile, FileHelper.Instance.GetFirstNewFolder(Path.GetDirectoryName(destFile)), SHA1Helper.getStringSHA1(destFile));
 				Console.WriteLine("Backup-ing existing file '" + origFile + "' to '" + backupDir + "'");
 				// Create the backupFile directory
 				if (!Directory.GetParent(backupFile).Exists)
@@ -50,7 +50,7 @@ namespace ElriVel
 			}
 			else
 			{
-				comp = new Operation(OperationType.add, destFile, FileHelper.Instance.GetFirstNewFolder(Path.GetDirectoryName(destFile)), SHA1Helper.getStringSHA1(destFile));
+				res = new Operation(OperationType.add, destFile, FileHelper.Instance.GetFirstNewFolder(Path.GetDirectoryName(destFile)), SHA1Helper.getStringSHA1(destFile));
 			}
 			
 			Console.WriteLine("Writing file new file");
@@ -62,7 +62,7 @@ namespace ElriVel
 			// needs a fresh Unzip.
 			File.Move(origFile, destFile);
 			
-			return comp;
+			return res;
 		}
 		
 		public override void Undeploy(Operation operation)

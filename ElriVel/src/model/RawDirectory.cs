@@ -17,19 +17,19 @@ namespace ElriVel.model
 		
 		public override Operation Deploy()
 		{
-			Operation comp = null;
+			Operation res = null;
 			if (!Directory.Exists(destDir))
 			{
 				// Misc records the topmost folder created here, so undeploy removes the whole new
 				// chain.
-				comp = new Operation(OperationType.add, destDir, FileHelper.Instance.GetFirstNewFolder(destDir), SHA1Helper.getStringSHA1(destDir));
+				res = new Operation(OperationType.add, destDir, FileHelper.Instance.GetFirstNewFolder(destDir), SHA1Helper.getStringSHA1(destDir));
 				Directory.CreateDirectory(destDir);
 			}
 			else
 			{
-				comp = new Operation(OperationType.confirm, destDir, null, SHA1Helper.getStringSHA1(destDir));
+				res = new Operation(OperationType.confirm, destDir, null, SHA1Helper.getStringSHA1(destDir));
 			}
-			return comp;
+			return res;
 		}
 		
 		public bool IsValid()
