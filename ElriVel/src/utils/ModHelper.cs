@@ -60,7 +60,7 @@ namespace ElriVel.utils
 			// Only existing folders are registered; adding the same path again overwrites the
 			// value and reopens the existing subkey, so nothing is duplicated.
 			appKey.SetValue(ElriVel.utils.SHA1Helper.getStringSHA1(path), path);
-			// creation d'une sous cl√©
+			// creation d'une sous clé
 			appKey.CreateSubKey(ElriVel.utils.SHA1Helper.getStringSHA1(path)).Close();		
 		}
 	}
@@ -106,7 +106,7 @@ namespace ElriVel.utils
 		return Path.Combine(Config.Instance.GetInstallDir(), "img");
 	}
 	
-	// cr√©ation des chemins sp√©cifiques √† installer son mod
+	// création des chemins spécifiques à installer son mod
 	public string GetModInstallDir(string appSha1, string modSha1) {
 		// Gives installDir\data\appSha1\modSha1; the backup folder and the operation log live
 		// below it.
