@@ -160,7 +160,7 @@ namespace PridaTec {
                 filter.Add(Status.uninstalled, funinstalledCheckBox.Checked);
                 filter.Add(Status.repairable, frepairableCheckBox.Checked);
                 filter.Add(Status.broken, fBrokenCheckBox.Checked);
-                // NOT_COMPATIBLE has no checkbox, so it is always shown. Every status GetStatus
+                // notCompatible has no checkbox, so it is always shown. Every status GetStatus
                 // can return needs a key here, or the lookup in buildNodes throws and becomes a
                 // ModException.
                 filter.Add(Status.notCompatible, true);
@@ -316,7 +316,7 @@ namespace PridaTec {
                                     var tmp = new string[2];
                                     tmp[0] = newmod.GetSHA1();
                                     tmp[1] = x.Value;
-                                    // componentSha1 holds only INSTALLED mods. It maps each key
+                                    // componentSha1 holds only installed mods. It maps each key
                                     // from GetComponentSha1 to [owning archive SHA1, component
                                     // value], and InstallButtonClick checks it for collisions.
                                     componentSha1.Add(x.Key, tmp);
@@ -476,7 +476,7 @@ namespace PridaTec {
                 }
             }
 
-            // Both are overwritten by the switch below, and NOT_COMPATIBLE falls to the default,
+            // Both are overwritten by the switch below, and notCompatible falls to the default,
             // which disables both.
             uninstallButton.Enabled = true;
             installButton.Enabled = true;
@@ -490,7 +490,7 @@ namespace PridaTec {
                     uninstallButton.Enabled = true;
                     installButton.Enabled = false;
                     break;
-                // REPAIRABLE and BROKEN allow both actions, so the mod can be reinstalled or
+                // repairable and broken allow both actions, so the mod can be reinstalled or
                 // removed.
                 case Status.repairable:
                     uninstallButton.Enabled = true;
@@ -534,7 +534,7 @@ namespace PridaTec {
         private void FormatComponentRow(object sender, DataGridViewCellFormattingEventArgs e) {
             //check action column
             if (ComponentDataGridView.Columns[e.ColumnIndex].Name.Equals("ActionColumn")
-                && (string)e.Value == "~") {
+                && (string)e.Value == OperationHelper.SIGN_MOD) {
                 e.CellStyle.BackColor = Color.DarkOrange;
             }
         }
